@@ -1,0 +1,48 @@
+using System.Configuration;
+using Microsoft.Practices.EnterpriseLibrary.Security.Configuration;
+
+namespace Ixretec.EnterpriseLibrary.Security.Database.Authorization
+{
+	/// <summary>
+	/// Represents the configuration for a DbRulesAuthorizationProvider.
+	/// </summary>
+	public class DbRulesAuthorizationProviderData : AuthorizationProviderData
+	{
+		/// <summary>
+		/// Holds the name of the database where the rules are stored.
+		/// </summary>
+		private string database;
+
+		/// <summary>
+		/// Initializes a new instance of the DbRulesAuthorizationProviderData class.
+		/// </summary>
+		public DbRulesAuthorizationProviderData() { }
+		
+		/// <summary>
+		/// Initializes a new instance of the DbRulesAuthorizationProviderData class with a name.
+		/// </summary>
+		/// <param name="name">The name of the provider.</param>
+		public DbRulesAuthorizationProviderData(string name)
+			: this(name, string.Empty) { }
+
+		/// <summary>
+		/// Initializes a new instance of the DbRulesAuthorizationProviderData class with a name and a instance name.
+		/// </summary>
+		/// <param name="database">The name of the database where the rules are stored.</param>
+		/// <param name="name">The name of the provider.</param>
+		public DbRulesAuthorizationProviderData(string name, string database)
+		{
+			this.database = database;
+		}
+
+		/// <summary>
+		/// Gets or sets the database name.
+		/// </summary>
+		[ConfigurationProperty("database")]
+		public string Database
+		{
+			get { return this.database; }
+			set { this.database = value; }
+		}
+	}
+}

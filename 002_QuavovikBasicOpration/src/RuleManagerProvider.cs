@@ -1,0 +1,69 @@
+using System;
+using System.Data;
+using System.Data.Common;
+using Microsoft.Practices.EnterpriseLibrary.Common.Configuration;
+using Microsoft.Practices.EnterpriseLibrary.Data;
+using Quavovik.Basic.Opration.Configuration;
+
+namespace Quavovik.Basic.Opration
+{
+    /// <summary>
+    /// Ties this provider to RuleManagerProviderData in configuration.
+    /// </summary>
+    [ConfigurationElementType(typeof(RuleManagerProviderData))]
+    public class RuleManagerProvider : RuleManager
+    {
+        public override aspnet_AuthorizationRulesInfo GetRule(string ruleName)
+        {
+            throw new Exception("The method or operation is not implemented.");
+        }
+
+        public override DataSet GetAllRules()
+        {
+            // CreateDatabase with no argument uses the default database from the data
+            // configuration.
+            Database db = DatabaseFactory.CreateDatabase();
+            string sqlCommand = "aspnet_Rule_GetAllRules";
+            DbCommand dbCommand = db.GetStoredProcCommand(sqlCommand);
+            DataSet ds = null;
+            // Returns whatever result sets the stored procedure produces.
+            ds = db.ExecuteDataSet(dbCommand);
+            return ds;
+        }
+
+        public override bool InsertRule(string ruleName, string expression, string describe)
+        {
+            Database db = DatabaseFactory.CreateDatabase();
+            string sqlCommand = "aspnet_Rule_InsertRule";
+            // The values are matched to the procedure parameters in order, so changing the
+            // argument order changes which parameter gets each value. It is true only when exactly
+            // one row is affected; 0 or more than 1 gives false.
+            return 1 == db.ExecuteNonQuery(sqlCommand, ruleName, expression, describe);
+        }
+
+        public override bool UpdateRuleByName(string ruleName, string expression, string describe)
+        {
+            Database db = DatabaseFactory.CreateDatabase();
+            string sqlCommand = "aspnet_Rule_UpdateRuleByName";
+            return 1 == db.ExecuteNonQuery(sqlCommand, ruleName, expression, describe);
+        }
+
+        public override bool DeleteRuleByName(string ruleName)
+        {
+            Database db = DatabaseFactory.CreateDatabase();
+            string sqlCommand = "aspnet_Rule_DeleteRuleByName";
+            // False when no row matched the name.
+            return 1 == db.ExecuteNonQuery(sqlCommand, ruleName);
+        }
+
+        public override bool RuleExists(string ruleName)
+        {
+            Database db = DatabaseFactory.CreateDatabase();
+            string sqlCommand = "aspnet_Rule_GetRuleByName";
+            // The result depends on the row count that ExecuteNonQuery reports for this procedure,
+            // not on rows it returns; a procedure that only selects can give a count other than 1,
+            // and then this returns false.
+            return 1 == db.ExecuteNonQuery(sqlCommand, ruleName);
+        }
+    }
+}

@@ -1,0 +1,134 @@
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using System.Data;
+using Quavovik.Basic.Opration;
+
+
+namespace TestProject1
+{
+    /// <summary>
+    ///这是 RuleManagerProviderTest 的测试类，旨在
+    ///包含所有 RuleManagerProviderTest 单元测试
+    ///</summary>
+    [TestClass()]
+    public class RuleManagerProviderTest
+    {
+        private TestContext testContextInstance;
+        /// <summary>
+        /// Each test method gets a new instance of this class, so each gets its own provider. The
+        /// data it works on lives outside the instance, so state carries over between tests.
+        /// </summary>
+        private RuleManagerProvider target = new RuleManagerProvider();
+        /// <summary>
+        /// Insert, get, update and delete all share this name. Their results depend on the order in
+        /// which tests run and on what is already stored.
+        /// </summary>
+        private string ruleName = "TestRule";
+       
+        /// <summary>
+        ///获取或设置测试上下文，上下文提供
+        ///有关当前测试运行及其功能的信息。
+        ///</summary>
+        public TestContext TestContext
+        {
+            get
+            {
+                return testContextInstance;
+            }
+            set
+            {
+                testContextInstance = value;
+            }
+        }
+
+        /// <summary>
+        ///DeleteRuleByName 的测试
+        ///</summary>
+        [TestMethod()]
+        public void DeleteRuleByNameTest()
+        {
+            bool expected = true;
+            bool actual;
+            // Expects true, so a rule named TestRule has to exist before this runs. Once it is
+            // deleted, GetRule and UpdateRuleByName may fail until it is inserted again.
+            actual = target.DeleteRuleByName(ruleName);
+            Assert.AreEqual(expected, actual, "Quavovik.Basic.Opration.RuleManagerProvider.DeleteRuleByName 未返回所需的值。");
+           
+        }
+
+        /// <summary>
+        ///GetAllRules 的测试
+        ///</summary>
+        [TestMethod()]
+        public void GetAllRulesTest()
+        {
+            DataSet expected = null;
+            DataSet actual;
+            actual = target.GetAllRules();
+            // Passes for any non-null DataSet, including one with no rows.
+            Assert.AreNotEqual(expected, actual, "Quavovik.Basic.Opration.RuleManagerProvider.GetAllRules 未返回所需的值。");
+            
+        }
+
+        /// <summary>
+        ///GetRule 的测试
+        ///</summary>
+        [TestMethod()]
+        public void GetRuleTest()
+        {
+            aspnet_AuthorizationRulesInfo expected = null;
+            aspnet_AuthorizationRulesInfo actual;
+            actual = target.GetRule(ruleName);
+            // Needs TestRule to be stored, or GetRule may return null.
+            Assert.AreNotEqual(expected, actual, "Quavovik.Basic.Opration.RuleManagerProvider.GetRule 未返回所需的值。");
+            
+        }
+
+        /// <summary>
+        ///InsertRule 的测试
+        ///</summary>
+        [TestMethod()]
+        public void InsertRuleTest()
+        {
+            string expression = "NOT I:?";
+            string describe = "测试用的数据";
+            bool expected = true;
+            bool actual;
+            // Expects true on insert. If TestRule is already stored, the result depends on how the
+            // provider handles a duplicate name.
+            actual = target.InsertRule(ruleName, expression, describe);
+            Assert.AreEqual(expected, actual, "Quavovik.Basic.Opration.RuleManagerProvider.InsertRule 未返回所需的值。");
+           
+        }
+
+        /// <summary>
+        ///RuleExists 的测试
+        ///</summary>
+        [TestMethod()]
+        public void RuleExistsTest()
+        {
+            // This local hides the field, so RuleExists is called with null. Expecting true
+            // depends on how the provider treats a null name.
+            string ruleName = null;
+            bool expected = true;
+            bool actual;
+            actual = target.RuleExists(ruleName);
+            Assert.AreEqual(expected, actual, "Quavovik.Basic.Opration.RuleManagerProvider.RuleExists 未返回所需的值。");
+            
+        }
+
+        /// <summary>
+        ///UpdateRuleByName 的测试
+        ///</summary>
+        [TestMethod()]
+        public void UpdateRuleByNameTest()
+        {
+            string expression = "NOT I:?";
+            string describe = "测试用的数据";
+            bool expected = true;
+            bool actual;
+            actual = target.UpdateRuleByName(ruleName, expression, describe);
+            Assert.AreEqual(expected, actual, "Quavovik.Basic.Opration.RuleManagerProvider.UpdateRuleByName 未返回所需的值。");
+
+        }
+    }
+}
