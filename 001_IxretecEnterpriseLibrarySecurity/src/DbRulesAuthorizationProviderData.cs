@@ -1,4 +1,5 @@
 using System.Configuration;
+using Microsoft.Practices.EnterpriseLibrary.Common.Configuration.ObjectBuilder;
 using Microsoft.Practices.EnterpriseLibrary.Security.Configuration;
 
 namespace Ixretec.EnterpriseLibrary.Security.Database.Authorization
@@ -6,6 +7,7 @@ namespace Ixretec.EnterpriseLibrary.Security.Database.Authorization
 	/// <summary>
 	/// Represents the configuration for a DbRulesAuthorizationProvider.
 	/// </summary>
+	[Assembler(typeof(DbAuthorizationProviderAssembler))]
 	public class DbRulesAuthorizationProviderData : AuthorizationProviderData
 	{
 		/// <summary>
@@ -31,6 +33,7 @@ namespace Ixretec.EnterpriseLibrary.Security.Database.Authorization
 		/// <param name="database">The name of the database where the rules are stored.</param>
 		/// <param name="name">The name of the provider.</param>
 		public DbRulesAuthorizationProviderData(string name, string database)
+			: base(name, typeof(DbRulesAuthorizationProvider))
 		{
 			this.database = database;
 		}

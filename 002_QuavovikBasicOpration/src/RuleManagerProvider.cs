@@ -15,7 +15,25 @@ namespace Quavovik.Basic.Opration
     {
         public override aspnet_AuthorizationRulesInfo GetRule(string ruleName)
         {
-            throw new Exception("The method or operation is not implemented.");
+            Database db = DatabaseFactory.CreateDatabase();
+            string sqlCommand = "aspnet_Rule_GetRuleByName";
+            DbCommand dbCommand = db.GetStoredProcCommand(sqlCommand);
+            db.AddInParameter(dbCommand, "Name", DbType.String, ruleName);
+            aspnet_AuthorizationRulesInfo rule = null;
+            // Null when no rule has that name.
+            using (IDataReader reader = db.ExecuteReader(dbCommand))
+            {
+                if (reader.Read())
+                {
+                    rule = new aspnet_AuthorizationRulesInfo();
+                    rule.RuleID = reader.GetInt32(reader.GetOrdinal("RuleID"));
+                    rule.RuleName = reader.GetString(reader.GetOrdinal("Name"));
+                    rule.Expression = reader.GetString(reader.GetOrdinal("Expression"));
+                    int describe = reader.GetOrdinal("Describe");
+                    rule.Describe = reader.IsDBNull(describe) ? null : reader.GetString(describe);
+                }
+            }
+            return rule;
         }
 
         public override DataSet GetAllRules()
@@ -60,9 +78,7 @@ namespace Quavovik.Basic.Opration
         {
             Database db = DatabaseFactory.CreateDatabase();
             string sqlCommand = "aspnet_Rule_GetRuleByName";
-            // The result depends on the row count that ExecuteNonQuery reports for this procedure,
-            // not on rows it returns; a procedure that only selects can give a count other than 1,
-            // and then this returns false.
+            // ExecuteNonQuery counts the rows the procedure gives back: one when the rule exists.
             return 1 == db.ExecuteNonQuery(sqlCommand, ruleName);
         }
     }

@@ -3,7 +3,7 @@ using Quavovik.Basic.Opration;
 namespace Quavovik.Basic.Opration
 {
     /// <summary>
-    /// Holds no data; Serializable allows it to be passed between processes.
+    /// One stored rule; Serializable allows it to be passed between processes.
     /// </summary>
     [System.Serializable]
     public class aspnet_AuthorizationRulesInfo
@@ -11,5 +11,13 @@ namespace Quavovik.Basic.Opration
         public aspnet_AuthorizationRulesInfo()
         {
         }
+
+        public int RuleID { get; set; }
+
+        public string RuleName { get; set; }
+
+        public string Expression { get; set; }
+
+        public string Describe { get; set; }
     }
 }

@@ -15,12 +15,11 @@ namespace TestProject1
         private TestContext testContextInstance;
         /// <summary>
         /// Each test method gets a new instance of this class, so each gets its own provider. The
-        /// data it works on lives outside the instance, so state carries over between tests.
+        /// data it works on lives outside the instance; each test starts with TestRule stored.
         /// </summary>
         private RuleManagerProvider target = new RuleManagerProvider();
         /// <summary>
-        /// Insert, get, update and delete all share this name. Their results depend on the order in
-        /// which tests run and on what is already stored.
+        /// Insert, get, update and delete all share this name.
         /// </summary>
         private string ruleName = "TestRule";
        
@@ -40,6 +39,13 @@ namespace TestProject1
             }
         }
 
+        [TestInitialize()]
+        public void StoreTestRule()
+        {
+            target.DeleteRuleByName(ruleName);
+            target.InsertRule(ruleName, "NOT I:?", "测试用的数据");
+        }
+
         /// <summary>
         ///DeleteRuleByName 的测试
         ///</summary>
@@ -48,8 +54,6 @@ namespace TestProject1
         {
             bool expected = true;
             bool actual;
-            // Expects true, so a rule named TestRule has to exist before this runs. Once it is
-            // deleted, GetRule and UpdateRuleByName may fail until it is inserted again.
             actual = target.DeleteRuleByName(ruleName);
             Assert.AreEqual(expected, actual, "Quavovik.Basic.Opration.RuleManagerProvider.DeleteRuleByName 未返回所需的值。");
            
@@ -78,9 +82,19 @@ namespace TestProject1
             aspnet_AuthorizationRulesInfo expected = null;
             aspnet_AuthorizationRulesInfo actual;
             actual = target.GetRule(ruleName);
-            // Needs TestRule to be stored, or GetRule may return null.
             Assert.AreNotEqual(expected, actual, "Quavovik.Basic.Opration.RuleManagerProvider.GetRule 未返回所需的值。");
             
+        }
+
+        [TestMethod()]
+        public void GetRuleReadsStoredFields()
+        {
+            aspnet_AuthorizationRulesInfo actual = target.GetRule(ruleName);
+            Assert.AreEqual(ruleName, actual.RuleName);
+            Assert.AreEqual("NOT I:?", actual.Expression);
+            Assert.AreEqual("测试用的数据", actual.Describe);
+            Assert.IsNull(target.GetRule("NeverStoredRule"));
+            Assert.IsFalse(target.RuleExists("NeverStoredRule"));
         }
 
         /// <summary>
@@ -93,8 +107,7 @@ namespace TestProject1
             string describe = "测试用的数据";
             bool expected = true;
             bool actual;
-            // Expects true on insert. If TestRule is already stored, the result depends on how the
-            // provider handles a duplicate name.
+            target.DeleteRuleByName(ruleName);
             actual = target.InsertRule(ruleName, expression, describe);
             Assert.AreEqual(expected, actual, "Quavovik.Basic.Opration.RuleManagerProvider.InsertRule 未返回所需的值。");
            
@@ -106,9 +119,6 @@ namespace TestProject1
         [TestMethod()]
         public void RuleExistsTest()
         {
-            // This local hides the field, so RuleExists is called with null. Expecting true
-            // depends on how the provider treats a null name.
-            string ruleName = null;
             bool expected = true;
             bool actual;
             actual = target.RuleExists(ruleName);

@@ -64,6 +64,25 @@ namespace Quavovik.Basic.Opration.Tests
             IRuleManager actual = RuleManagerFactory.GetRuleManagerProvider();
             Assert.AreNotEqual(expected, actual, "RuleManagerFactory.GetRuleManagerProvider 不正确。");
         }
+
+        [TestMethod()]
+        public void GetProviderByUnknownNameNamesIt()
+        {
+            var ruleError = Assert.ThrowsExactly<System.Configuration.ConfigurationErrorsException>(
+                () => RuleManagerFactory.GetRuleManagerProvider("nosuchprovider"));
+            StringAssert.Contains(ruleError.Message, "nosuchprovider");
+            var logError = Assert.ThrowsExactly<System.Configuration.ConfigurationErrorsException>(
+                () => LoggingFactory.GetLoggingProvider("nosuchlogger"));
+            StringAssert.Contains(logError.Message, "nosuchlogger");
+        }
+
+        [TestMethod()]
+        public void CustomProviderReceivesItsAttributes()
+        {
+            var actual = (MockCustomRuleManagerProvider)RuleManagerFactory.GetRuleManagerProvider("custom");
+            Assert.AreEqual("value1", actual.Attributes["attribute1"]);
+            Assert.IsInstanceOfType<RuleManagerProvider>(RuleManagerFactory.GetRuleManagerProvider());
+        }
     }
     [ConfigurationElementType(typeof(CustomRuleManagerProviderData))]
     public class MockCustomRuleManagerProvider : MockCustomProviderBase, IRuleManager
