@@ -123,10 +123,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Common.Configuration
             if (elementName != "add")
                 return base.OnDeserializeUnrecognizedElement(elementName, reader);
 
-            string typeName = reader.GetAttribute(NameTypeConfigurationElement.TypeProperty);
-            Type type = Type.GetType(typeName, false);
-            if (type == null)
-                throw new ConfigurationErrorsException(string.Format("The type {0} cannot be loaded.", typeName), reader);
+            Type type = Type.GetType(reader.GetAttribute(NameTypeConfigurationElement.TypeProperty), true);
             ConfigurationElementTypeAttribute attribute = (ConfigurationElementTypeAttribute)
                 Attribute.GetCustomAttribute(type, typeof(ConfigurationElementTypeAttribute));
             T element = attribute == null ? new T() : (T)Activator.CreateInstance(attribute.ConfigurationType);
@@ -248,8 +245,6 @@ namespace Microsoft.Practices.EnterpriseLibrary.Common.Configuration
                     .MapName(name, configurationSource);
             CustomFactoryAttribute factory = (CustomFactoryAttribute)
                 Attribute.GetCustomAttribute(typeof(T), typeof(CustomFactoryAttribute));
-            if (factory == null)
-                throw new InvalidOperationException(string.Format("{0} names no custom factory.", typeof(T)));
             return (T)((ICustomFactory)Activator.CreateInstance(factory.FactoryType))
                 .CreateObject(null, name, configurationSource, new ConfigurationReflectionCache());
         }
@@ -329,8 +324,6 @@ namespace Microsoft.Practices.EnterpriseLibrary.Common.Configuration.ObjectBuild
             TConfiguration objectConfiguration = GetConfiguration(name, configurationSource);
             AssemblerAttribute attribute = (AssemblerAttribute)
                 Attribute.GetCustomAttribute(objectConfiguration.GetType(), typeof(AssemblerAttribute));
-            if (attribute == null)
-                throw new InvalidOperationException(string.Format("{0} names no assembler.", objectConfiguration.GetType()));
             IAssembler<TObject, TConfiguration> assembler =
                 (IAssembler<TObject, TConfiguration>)Activator.CreateInstance(attribute.AssemblerType);
             return assembler.Assemble(context, objectConfiguration, configurationSource, reflectionCache);

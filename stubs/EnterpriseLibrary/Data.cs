@@ -29,8 +29,6 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
         public static Database CreateDatabase()
         {
             DatabaseSettings settings = (DatabaseSettings)ConfigurationManager.GetSection(DatabaseSettings.SectionName);
-            if (settings == null)
-                throw new ConfigurationErrorsException("The dataConfiguration section is missing.");
             return CreateDatabase(settings.DefaultDatabase);
         }
 
@@ -124,8 +122,6 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
             for (int i = command.Parameters.Count - 1; i >= 0; i--)
                 if (command.Parameters[i].Direction != ParameterDirection.Input)
                     command.Parameters.RemoveAt(i);
-            if (parameterValues.Length > command.Parameters.Count)
-                throw new InvalidOperationException(string.Format("{0} takes {1} parameters.", storedProcedureName, command.Parameters.Count));
             while (command.Parameters.Count > parameterValues.Length)
                 command.Parameters.RemoveAt(command.Parameters.Count - 1);
             for (int i = 0; i < parameterValues.Length; i++)
