@@ -34,10 +34,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
 
         public static Database CreateDatabase(string name)
         {
-            ConnectionStringSettings connectionString = ConfigurationManager.ConnectionStrings[name];
-            if (connectionString == null)
-                throw new ConfigurationErrorsException(string.Format("The connection string {0} is not configured.", name));
-            return new Database(connectionString.ConnectionString);
+            return new Database(ConfigurationManager.ConnectionStrings[name].ConnectionString);
         }
     }
 
