@@ -16,7 +16,10 @@ CREATE TABLE IF NOT EXISTS dbo.aspnet_Logs (
     "LogDate" timestamp NOT NULL DEFAULT LOCALTIMESTAMP
 );
 
--- Writing functions give back one row for each row they wrote.
+-- Writing functions give back the number of rows they wrote; a function's result type cannot be
+-- replaced, so they are dropped first.
+DROP FUNCTION IF EXISTS dbo.aspnet_Rule_InsertRule, dbo.aspnet_Rule_UpdateRuleByName,
+    dbo.aspnet_Rule_DeleteRuleByName, dbo.aspnet_Log_AddLog;
 CREATE OR REPLACE FUNCTION dbo.aspnet_Rule_GetRuleByName("Name" varchar)
 RETURNS SETOF dbo.aspnet_AuthorizationRules LANGUAGE sql AS $$
     SELECT * FROM dbo.aspnet_AuthorizationRules WHERE "Name" = $1
@@ -28,25 +31,29 @@ RETURNS SETOF dbo.aspnet_AuthorizationRules LANGUAGE sql AS $$
 $$;
 
 CREATE OR REPLACE FUNCTION dbo.aspnet_Rule_InsertRule("Name" varchar, "Expression" text, "Describe" text DEFAULT NULL)
-RETURNS SETOF int LANGUAGE sql AS $$
-    INSERT INTO dbo.aspnet_AuthorizationRules ("Name", "Expression", "Describe") VALUES ($1, $2, $3)
-    ON CONFLICT ("Name") DO NOTHING RETURNING 1
+RETURNS TABLE("RowsAffected" int) LANGUAGE sql AS $$
+    WITH written AS (INSERT INTO dbo.aspnet_AuthorizationRules ("Name", "Expression", "Describe") VALUES ($1, $2, $3)
+        ON CONFLICT ("Name") DO NOTHING RETURNING 1)
+    SELECT count(*)::int FROM written
 $$;
 
 CREATE OR REPLACE FUNCTION dbo.aspnet_Rule_UpdateRuleByName("Name" varchar, "Expression" text, "Describe" text DEFAULT NULL)
-RETURNS SETOF int LANGUAGE sql AS $$
-    UPDATE dbo.aspnet_AuthorizationRules SET "Expression" = $2, "Describe" = COALESCE($3, "Describe")
-    WHERE "Name" = $1 RETURNING 1
+RETURNS TABLE("RowsAffected" int) LANGUAGE sql AS $$
+    WITH written AS (UPDATE dbo.aspnet_AuthorizationRules SET "Expression" = $2, "Describe" = COALESCE($3, "Describe")
+        WHERE "Name" = $1 RETURNING 1)
+    SELECT count(*)::int FROM written
 $$;
 
 CREATE OR REPLACE FUNCTION dbo.aspnet_Rule_DeleteRuleByName("Name" varchar)
-RETURNS SETOF int LANGUAGE sql AS $$
-    DELETE FROM dbo.aspnet_AuthorizationRules WHERE "Name" = $1 RETURNING 1
+RETURNS TABLE("RowsAffected" int) LANGUAGE sql AS $$
+    WITH written AS (DELETE FROM dbo.aspnet_AuthorizationRules WHERE "Name" = $1 RETURNING 1)
+    SELECT count(*)::int FROM written
 $$;
 
 CREATE OR REPLACE FUNCTION dbo.aspnet_Log_AddLog("Type" int, "Message" text)
-RETURNS SETOF int LANGUAGE sql AS $$
-    INSERT INTO dbo.aspnet_Logs ("Type", "Message") VALUES ($1, $2) RETURNING 1
+RETURNS TABLE("RowsAffected" int) LANGUAGE sql AS $$
+    WITH written AS (INSERT INTO dbo.aspnet_Logs ("Type", "Message") VALUES ($1, $2) RETURNING 1)
+    SELECT count(*)::int FROM written
 $$;
 
 CREATE OR REPLACE FUNCTION dbo.aspnet_Log_GetLogByID("LogID" int)

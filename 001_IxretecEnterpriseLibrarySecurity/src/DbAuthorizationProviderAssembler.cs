@@ -1,6 +1,7 @@
 namespace Ixretec.EnterpriseLibrary.Security.Database.Authorization 
 {
 	// using statements
+	using System.Collections.Specialized;
 	using Microsoft.Practices.EnterpriseLibrary.Common.Configuration;
 	using Microsoft.Practices.ObjectBuilder;
 	using Microsoft.Practices.EnterpriseLibrary.Common.Configuration.ObjectBuilder;
@@ -13,15 +14,17 @@ namespace Ixretec.EnterpriseLibrary.Security.Database.Authorization
 	public class DbAuthorizationProviderAssembler : IAssembler<IAuthorizationProvider, AuthorizationProviderData>	
 	{
 		/// <summary>
-		/// Builds the provider with its parameterless constructor, so the provider always uses the
-		/// default Data Access database.
+		/// Builds the provider on the configured database, or on the default Data Access database
+		/// when the configuration names none.
 		/// </summary>
 		public IAuthorizationProvider Assemble(IBuilderContext context, AuthorizationProviderData objectConfiguration, IConfigurationSource configurationSource, ConfigurationReflectionCache reflectionCache)
 		{
 			// The cast throws InvalidCastException when the configuration is of another
 			// AuthorizationProviderData type.
 			DbRulesAuthorizationProviderData data = (DbRulesAuthorizationProviderData) objectConfiguration;
-			IAuthorizationProvider provider = new DbRulesAuthorizationProvider();
+			IAuthorizationProvider provider = string.IsNullOrEmpty(data.Database)
+				? new DbRulesAuthorizationProvider()
+				: new DbRulesAuthorizationProvider(new NameValueCollection { { "DatabaseInstance", data.Database } });
 
 			return provider;
 		}

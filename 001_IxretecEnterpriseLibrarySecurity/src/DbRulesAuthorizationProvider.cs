@@ -39,7 +39,7 @@ namespace Ixretec.EnterpriseLibrary.Security.Database.Authorization
 			database = DatabaseFactory.CreateDatabase(databaseInstance);
 			if (mgr == null) 
 			{
-				mgr = new DbRulesManager(database, getAllRulesStoredProcName, getAllRulesStoredProcName, insertRuleNameStoredProcName, updateRuleByNameStoredProcName, deleteRuleByNameStoredProcName);
+				mgr = new DbRulesManager(database, getRuleByNameStoredProcName, getAllRulesStoredProcName, insertRuleNameStoredProcName, updateRuleByNameStoredProcName, deleteRuleByNameStoredProcName);
 			}
 		}
 
@@ -51,7 +51,7 @@ namespace Ixretec.EnterpriseLibrary.Security.Database.Authorization
 			database = DatabaseFactory.CreateDatabase();
 			if (mgr == null) 
 			{
-				mgr = new DbRulesManager(database, getAllRulesStoredProcName, getAllRulesStoredProcName, insertRuleNameStoredProcName, updateRuleByNameStoredProcName, deleteRuleByNameStoredProcName);
+				mgr = new DbRulesManager(database, getRuleByNameStoredProcName, getAllRulesStoredProcName, insertRuleNameStoredProcName, updateRuleByNameStoredProcName, deleteRuleByNameStoredProcName);
 			}
 		}
 

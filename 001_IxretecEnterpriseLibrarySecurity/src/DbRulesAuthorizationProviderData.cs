@@ -11,11 +11,6 @@ namespace Ixretec.EnterpriseLibrary.Security.Database.Authorization
 	public class DbRulesAuthorizationProviderData : AuthorizationProviderData
 	{
 		/// <summary>
-		/// Holds the name of the database where the rules are stored.
-		/// </summary>
-		private string database;
-
-		/// <summary>
 		/// Initializes a new instance of the DbRulesAuthorizationProviderData class.
 		/// </summary>
 		public DbRulesAuthorizationProviderData() { }
@@ -35,7 +30,7 @@ namespace Ixretec.EnterpriseLibrary.Security.Database.Authorization
 		public DbRulesAuthorizationProviderData(string name, string database)
 			: base(name, typeof(DbRulesAuthorizationProvider))
 		{
-			this.database = database;
+			this.Database = database;
 		}
 
 		/// <summary>
@@ -44,8 +39,8 @@ namespace Ixretec.EnterpriseLibrary.Security.Database.Authorization
 		[ConfigurationProperty("database")]
 		public string Database
 		{
-			get { return this.database; }
-			set { this.database = value; }
+			get { return (string)this["database"]; }
+			set { this["database"] = value; }
 		}
 	}
 }

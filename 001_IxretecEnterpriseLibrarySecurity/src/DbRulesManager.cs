@@ -35,7 +35,7 @@ namespace Ixretec.EnterpriseLibrary.Security.Database.Authorization
 		{
 			AuthorizationRuleData data = null;
 
-			DbCommand dbCommand = dbRules.GetStoredProcCommand("dbo.aspnet_Rule_GetRuleByName");
+			DbCommand dbCommand = dbRules.GetStoredProcCommand(getRuleByNameStoredProcName);
 
 			dbRules.AddInParameter(dbCommand, "Name", DbType.AnsiString, name);
 
@@ -69,7 +69,7 @@ namespace Ixretec.EnterpriseLibrary.Security.Database.Authorization
 		/// <returns>DataSet</returns>
 		public DataSet GetAllRules()
 		{
-			DbCommand dbCommand = dbRules.GetStoredProcCommand("dbo.aspnet_Rule_GetAllRules");
+			DbCommand dbCommand = dbRules.GetStoredProcCommand(getAllRulesStoredProcName);
 
 			using(DataSet data = dbRules.ExecuteDataSet(dbCommand))
 			{
@@ -84,7 +84,7 @@ namespace Ixretec.EnterpriseLibrary.Security.Database.Authorization
 		public NamedElementCollection<AuthorizationRuleData> GetAllRulesAsCollection() 
 		{
 			NamedElementCollection<AuthorizationRuleData> ruleDataCollection = new NamedElementCollection<AuthorizationRuleData>();
-			DbCommand dbCommand = dbRules.GetStoredProcCommand("dbo.aspnet_Rule_GetAllRules");
+			DbCommand dbCommand = dbRules.GetStoredProcCommand(getAllRulesStoredProcName);
 
 			using(IDataReader reader = dbRules.ExecuteReader(dbCommand))
 			{
@@ -103,7 +103,7 @@ namespace Ixretec.EnterpriseLibrary.Security.Database.Authorization
 
 		public void InsertRule(string name, string expression)
 		{
-			DbCommand dbCommand = dbRules.GetStoredProcCommand("dbo.aspnet_Rule_InsertRule");
+			DbCommand dbCommand = dbRules.GetStoredProcCommand(insertRuleNameStoredProcName);
 
 			// Parameter names are passed without a prefix. Each name must match a parameter of the
 			// stored procedure.
@@ -120,7 +120,7 @@ namespace Ixretec.EnterpriseLibrary.Security.Database.Authorization
 		public void UpdateRuleByName(string name, string expression)
 		{
 
-			DbCommand dbCommand = dbRules.GetStoredProcCommand("dbo.aspnet_Rule_UpdateRuleByName");
+			DbCommand dbCommand = dbRules.GetStoredProcCommand(updateRuleByNameStoredProcName);
 
 			dbRules.AddInParameter(dbCommand, "Name", DbType.AnsiString, name);
 			dbRules.AddInParameter(dbCommand, "Expression", DbType.AnsiString, expression);
@@ -135,7 +135,7 @@ namespace Ixretec.EnterpriseLibrary.Security.Database.Authorization
 
 			// Only the name is sent. What happens when no rule has that name depends on the stored
 			// procedure.
-			DbCommand dbCommand = dbRules.GetStoredProcCommand("dbo.aspnet_Rule_DeleteRuleByName");
+			DbCommand dbCommand = dbRules.GetStoredProcCommand(deleteRuleByNameStoredProcName);
 
 			dbRules.AddInParameter(dbCommand, "Name", DbType.AnsiString, name);
 

@@ -78,8 +78,10 @@ namespace Quavovik.Basic.Opration
         {
             Database db = DatabaseFactory.CreateDatabase();
             string sqlCommand = "aspnet_Rule_GetRuleByName";
-            // ExecuteNonQuery counts the rows the procedure gives back: one when the rule exists.
-            return 1 == db.ExecuteNonQuery(sqlCommand, ruleName);
+            DbCommand dbCommand = db.GetStoredProcCommand(sqlCommand);
+            db.AddInParameter(dbCommand, "Name", DbType.String, ruleName);
+            // The procedure only selects, so the rule exists when it gives back a row.
+            return null != db.ExecuteScalar(dbCommand);
         }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the Enterprise Library Data Access block, on PostgreSQL through Npgsql. Stored
-// procedures are PostgreSQL functions; Npgsql reports -1 rows for those, so ExecuteNonQuery gives
-// the number of rows the function returns, and each writing function returns one row per row written.
+// procedures are PostgreSQL functions; Npgsql reports -1 rows for those, so each writing function
+// returns the number of rows it wrote in a RowsAffected column, which ExecuteNonQuery gives back;
+// any other call gives -1, as a query does.
 using System;
 using System.Configuration;
 using System.Data;
@@ -100,11 +101,8 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
 
         public int ExecuteNonQuery(DbCommand command)
         {
-            int rows = 0;
             using (IDataReader reader = ExecuteReader(command))
-                while (reader.Read())
-                    rows++;
-            return rows;
+                return reader.Read() && reader.GetName(0) == "RowsAffected" ? reader.GetInt32(0) : -1;
         }
 
         /// <summary>

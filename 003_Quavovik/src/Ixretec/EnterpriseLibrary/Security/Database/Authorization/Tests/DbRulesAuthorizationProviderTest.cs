@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.IO;
 using System.Linq;
 using System.Security;
 using System.Security.Principal;
+using System.Xml;
 using Microsoft.Practices.EnterpriseLibrary.Common.Configuration;
 using Microsoft.Practices.EnterpriseLibrary.Common.Configuration.ObjectBuilder;
 using Microsoft.Practices.EnterpriseLibrary.Data;
@@ -18,9 +20,14 @@ namespace Ixretec.EnterpriseLibrary.Security.Database.Authorization.Tests
     {
         private const string ruleName = "ManagersAndAlice";
 
-        private DbRulesManager manager = new DbRulesManager(DatabaseFactory.CreateDatabase(),
-            "dbo.aspnet_Rule_GetRuleByName", "dbo.aspnet_Rule_GetAllRules", "dbo.aspnet_Rule_InsertRule",
-            "dbo.aspnet_Rule_UpdateRuleByName", "dbo.aspnet_Rule_DeleteRuleByName");
+        private DbRulesManager manager = Manager("Quavovik");
+
+        private static DbRulesManager Manager(string database)
+        {
+            return new DbRulesManager(DatabaseFactory.CreateDatabase(database),
+                "dbo.aspnet_Rule_GetRuleByName", "dbo.aspnet_Rule_GetAllRules", "dbo.aspnet_Rule_InsertRule",
+                "dbo.aspnet_Rule_UpdateRuleByName", "dbo.aspnet_Rule_DeleteRuleByName");
+        }
 
         [TestInitialize()]
         public void StoreRule()
@@ -62,13 +69,42 @@ namespace Ixretec.EnterpriseLibrary.Security.Database.Authorization.Tests
         [TestMethod()]
         public void AssemblerRegisteredOnDataBuildsProviderOnDefaultDatabase()
         {
-            var data = new DbRulesAuthorizationProviderData("dbRules", "Quavovik");
+            var data = new DbRulesAuthorizationProviderData("dbRules");
+            Assert.AreEqual("dbRules", data.Name);
             var attribute = (AssemblerAttribute)Attribute.GetCustomAttribute(data.GetType(), typeof(AssemblerAttribute));
             var assembler = (IAssembler<IAuthorizationProvider, AuthorizationProviderData>)Activator.CreateInstance(attribute.AssemblerType);
 
             IAuthorizationProvider provider = assembler.Assemble(null, data, ConfigurationSourceFactory.Create(), null);
             Assert.IsTrue(provider.Authorize(User("alice"), ruleName));
             Assert.IsFalse(provider.Authorize(new GenericPrincipal(new GenericIdentity(""), null), ruleName));
+        }
+
+        /// <summary>
+        /// Read from XML the way the configuration system reads an application's configuration file.
+        /// </summary>
+        private class ConfiguredProviderData : DbRulesAuthorizationProviderData
+        {
+            public ConfiguredProviderData(string xml)
+            {
+                using (XmlReader reader = XmlReader.Create(new StringReader(xml)))
+                {
+                    reader.Read();
+                    DeserializeElement(reader, false);
+                }
+            }
+        }
+
+        [TestMethod()]
+        public void AssemblerReadsRulesFromConfiguredDatabase()
+        {
+            DbRulesManager rulesDatabase = Manager("QuavovikRules");
+            rulesDatabase.DeleteRuleByName("OnlyInRulesDatabase");
+            rulesDatabase.InsertRule("OnlyInRulesDatabase", "I:alice");
+            var data = new ConfiguredProviderData("<add name=\"dbRules\" database=\"QuavovikRules\" type=\"" +
+                typeof(DbRulesAuthorizationProvider).AssemblyQualifiedName + "\" />");
+
+            IAuthorizationProvider provider = new DbAuthorizationProviderAssembler().Assemble(null, data, ConfigurationSourceFactory.Create(), null);
+            Assert.IsTrue(provider.Authorize(User("alice"), "OnlyInRulesDatabase"));
         }
 
         [TestMethod()]
