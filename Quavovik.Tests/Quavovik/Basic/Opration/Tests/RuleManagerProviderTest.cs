@@ -3,7 +3,7 @@ using System.Data;
 using Quavovik.Basic.Opration;
 
 
-namespace TestProject1
+namespace Quavovik.Basic.Opration.Tests
 {
     /// <summary>
     ///这是 RuleManagerProviderTest 的测试类，旨在
