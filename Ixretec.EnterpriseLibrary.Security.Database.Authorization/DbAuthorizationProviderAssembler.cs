@@ -22,11 +22,9 @@ namespace Ixretec.EnterpriseLibrary.Security.Database.Authorization
 			// The cast throws InvalidCastException when the configuration is of another
 			// AuthorizationProviderData type.
 			DbRulesAuthorizationProviderData data = (DbRulesAuthorizationProviderData) objectConfiguration;
-			IAuthorizationProvider provider = string.IsNullOrEmpty(data.Database)
+			return string.IsNullOrEmpty(data.Database)
 				? new DbRulesAuthorizationProvider()
 				: new DbRulesAuthorizationProvider(new NameValueCollection { { "DatabaseInstance", data.Database } });
-
-			return provider;
 		}
 	}
 }

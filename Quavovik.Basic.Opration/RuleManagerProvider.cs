@@ -43,10 +43,8 @@ namespace Quavovik.Basic.Opration
             Database db = DatabaseFactory.CreateDatabase();
             string sqlCommand = "aspnet_Rule_GetAllRules";
             DbCommand dbCommand = db.GetStoredProcCommand(sqlCommand);
-            DataSet ds = null;
             // Returns whatever result sets the stored procedure produces.
-            ds = db.ExecuteDataSet(dbCommand);
-            return ds;
+            return db.ExecuteDataSet(dbCommand);
         }
 
         public override bool InsertRule(string ruleName, string expression, string describe)

@@ -14,8 +14,7 @@ namespace Quavovik.Basic.Opration.Configuration
             // The cast throws if a different element type is routed here.
             LoggingProviderData config = (LoggingProviderData)objectConfiguration;
             // The result is a LoggingProvider on the default database.
-            ILogging rulemanagerProvider = new LoggingProvider();
-            return rulemanagerProvider;
+            return new LoggingProvider();
         }
     }
 }

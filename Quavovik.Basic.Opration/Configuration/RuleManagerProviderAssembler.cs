@@ -16,8 +16,7 @@ namespace Quavovik.Basic.Opration.Configuration
             RuleManagerProviderData config = (RuleManagerProviderData)objectConfiguration;
             // The provider takes no settings, so every call returns a fresh instance built the
             // same way.
-            IRuleManager rulemanagerProvider = new RuleManagerProvider();
-            return rulemanagerProvider;
+            return new RuleManagerProvider();
         }
     }
 }
